@@ -111,6 +111,7 @@ public static class Program {
 	static void Main() {
 		BuildScene();
 		Igra igra = Camera.main.GetComponent<Igra>();
+		Interfejs intf = Camera.main.GetComponent<Interfejs>();
 		Rigidbody2D telo = GameObject.Find("Ljubimac").GetComponent<Rigidbody2D>();
 		Frames(0.5f);
 		Touch("Ljubimac", "OnTriggerStay2D", "Tlo");
@@ -132,13 +133,12 @@ public static class Program {
 		Input.acceleration = Vector3.zero;
 		Touch("Ljubimac", "OnTriggerEnter2D", "Jabuka");
 		Touch("Ljubimac", "OnTriggerEnter2D", "Kruska");
-		System.Console.WriteLine("HUD score: " + Camera.main.GetComponent<Interfejs>().score.text);
+		System.Console.WriteLine("HUD score: " + intf.score.text);
 		Touch("Kamen", "OnTriggerEnter2D", "Sljiva");
 		Frames(1f);
 		System.Console.WriteLine("Poison falling at y " + GameObject.Find("Otrov").transform.position.y);
 		Touch("Ljubimac", "OnTriggerEnter2D", "Otrov");
 		Frames(3f);
-		Interfejs intf = Camera.main.GetComponent<Interfejs>();
 		System.Console.WriteLine("Round over: " + igra.bKraj + "; end menu shown: " + intf.meniKraj.activeSelf + ", points " + intf.poeniKraj.text);
 		System.Console.WriteLine("Games played: " + Statistics.GetGamesPlayed());
 		System.Console.WriteLine("Fruits collected: " + Statistics.GetFruitsCollected());
