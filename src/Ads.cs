@@ -7,8 +7,15 @@ public class Ads : MonoBehaviour {
 
 	public int Odigrano = 0;
 	private int ReklamaNakonIgranja = 3;
+	private static Ads instance;
 
 	void Awake () {
+		// A second copy, from a scene that is loaded again, removes itself and the count goes on.
+		if (instance != null && instance != this) {
+			Destroy(gameObject);
+			return;
+		}
+		instance = this;
 		DontDestroyOnLoad(gameObject);
 	}
 

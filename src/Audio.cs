@@ -15,12 +15,19 @@ public class Audio : MonoBehaviour {
 	/// FXOn and FXOff.
 	/// </summary>
 	private float[] jacinaZvuka = new float[22];
+	private static Audio instance;
 
 	public bool SoundEnabled { get { return bSoundOn; } set { if (value) SoundOn (); else SoundOff (); } }
 	public bool FXEnabled { get { return bFXOn; } set { if (value) FXOn (); else FXOff (); } }
 
 	void Awake(){
 	
+		// A second copy, from a scene that is loaded again, removes itself.
+		if (instance != null && instance != this) {
+			Destroy(gameObject);
+			return;
+		}
+		instance = this;
 		DontDestroyOnLoad(gameObject);
 	}
 

@@ -26,6 +26,13 @@ public class ZenvirixCMS : MonoBehaviour {
 	
 
 	private void Awake () {		
+		// A second copy, from a scene that is loaded again, removes itself so that one bridge
+		// answers the native side.
+		if (instance != null && instance != this) {
+			Destroy(gameObject);
+			return;
+		}
+		instance = this;
 		startInterstitialShow = false;
 		// The native side addresses callbacks by GameObject name, so the object is renamed to the
 		// class name to match.

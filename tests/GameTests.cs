@@ -315,6 +315,9 @@ public class GameTests {
 		Assert.NotNull(GameObject.Find("Ads"));
 		Assert.Equal(new[] { "ShowBanner(2)" }, AndroidJavaObject.calls);
 		Assert.False(ads.PrikaziRekalmu());
+		// The reloaded scene brings its own copies of the kept objects, which remove themselves.
+		Assert.True(new GameObject("Ads").AddComponent<Ads>() == null);
+		Assert.True(new GameObject("AUDIO").AddComponent<Audio>() == null);
 	}
 
 	[Fact]
@@ -362,6 +365,7 @@ public class GameTests {
 			cms.SendMessage("InterstitialStatus", "Ready#4");
 			cms.SendMessage("StickeeStatus", "Ready#7");
 			Application.LoadLevel(1);
+			new GameObject("CMS").AddComponent<ZenvirixCMS>();
 			Application.LoadLevel(3);
 			Assert.Equal(new[] { "ShowBanner(2)", "ShowStartInterstitial(3)", "ShowStickeeAds(7)", "ShowBanner(2)" }, AndroidJavaObject.calls);
 			cms.SendMessage("VideoRewardStatus", "Ended#5");
