@@ -202,11 +202,13 @@ public class Audio : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The current volume is saved before zeroing so SoundOn restores it; calling SoundOff twice
-	/// saves 0 and SoundOn then stays silent.
+	/// The current volume is saved before zeroing so SoundOn restores it; while sound is off
+	/// already, nothing changes.
 	/// </summary>
 	public void SoundOff () {
 	
+		if (!bSoundOn)
+			return;
 		bSoundOn = false;
 
 		jacinaZvuka [0] = Loop01.volume;
@@ -245,10 +247,12 @@ public class Audio : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Like SoundOff, a second call in a row overwrites the saved volumes with 0.
+	/// Like SoundOff, changes nothing while the effects are off already.
 	/// </summary>
 	public void FXOff () {
 			
+		if (!bFXOn)
+			return;
 		bFXOn = false;
 
 		jacinaZvuka [1]= dupliSkok01.volume;

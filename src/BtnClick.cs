@@ -62,8 +62,7 @@ public class BtnClick : MonoBehaviour
                 // open.
                 if (!bMeni)
                 {
-                    // The collider must have a parent; a parentless hit throws here.
-                    if (hit != null && hit.transform.parent.tag == "button")
+                    if (hit != null && hit.transform.parent != null && hit.transform.parent.tag == "button")
                     {
                         anim = hit.transform.parent.gameObject.GetComponent<Animator>();
                         if (anim != null)
@@ -75,7 +74,7 @@ public class BtnClick : MonoBehaviour
                 }
 				else
 				{	
-					 if (hit != null && hit.transform.parent.tag == "buttonMeni")
+					 if (hit != null && hit.transform.parent != null && hit.transform.parent.tag == "buttonMeni")
                     {
                         anim = hit.transform.parent.gameObject.GetComponent<Animator>();
                         if (anim != null)
@@ -98,7 +97,7 @@ public class BtnClick : MonoBehaviour
                         Collider2D hit = Physics2D.OverlapPoint(worldPoint);
                         // If released off the button, the press animation is reset but no event
                         // fires.
-                        if (hit != null && hit.transform.parent.gameObject == pritisnutoDugme)
+                        if (hit != null && hit.transform.parent != null && hit.transform.parent.gameObject == pritisnutoDugme)
                         {
                             OnBtnClick(pritisnutoDugme);
                         }

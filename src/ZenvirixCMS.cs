@@ -477,11 +477,14 @@ public class ZenvirixCMS : MonoBehaviour {
 	
 	// Moze se iz unity-ja pozvati
 	public void GetValueFromServerByButton(){
+		if (optionID == null || fieldID == null) {
+			Debug.Log ("GRESKA. optionID ili fieldID nije postavljen f-ji GetValueFromServerByButton");
+			return;
+		}
 		try {
 			using (AndroidJavaClass unityPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer")) {
 				using (AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity")) {
-					// Uses IDs stored by the two setters below; if either was never set the field
-					// is null and the resulting NullReferenceException is caught and logged.
+					// Uses IDs stored by the two setters below.
 					activity.Call("getValueFromServer",optionID.ToString(), fieldID.ToString());
 				}
 			}
