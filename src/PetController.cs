@@ -90,7 +90,7 @@ public class PetController : MonoBehaviour {
 
 							// Random.Range with ints gives 0 to 9, so values 4 to 9 (six in ten)
 							// pick the second animation.
-							int randomTrig = Mathf.CeilToInt(Random.Range(0, 10));
+							int randomTrig = Random.Range(0, 10);
 
 							if(randomTrig > 3) {
 								anim.SetTrigger("tJumpMore_2");
@@ -182,7 +182,7 @@ public class PetController : MonoBehaviour {
 
 	IEnumerator Idle2() {
 		// Waits 10 to 19 whole seconds, since the int Range excludes its upper bound.
-		int rand = Mathf.CeilToInt(Random.Range(10, 20));
+		int rand = Random.Range(10, 20);
 		yield return new WaitForSeconds(rand);
 		if(anim != null) {
 			if(bAddForce && !anim.GetBool("bRunL") && !anim.GetBool("bRunR")) {

@@ -485,7 +485,7 @@ public class ZenvirixCMS : MonoBehaviour {
 			using (AndroidJavaClass unityPlayer = new AndroidJavaClass ("com.unity3d.player.UnityPlayer")) {
 				using (AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity")) {
 					// Uses IDs stored by the two setters below.
-					activity.Call("getValueFromServer",optionID.ToString(), fieldID.ToString());
+					activity.Call("getValueFromServer",optionID, fieldID);
 				}
 			}
 		} catch {

@@ -62,7 +62,6 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public static int FloorToInt(float f) { return (int)System.Math.Floor(f); }
-		public static int CeilToInt(float f) { return (int)System.Math.Ceiling(f); }
 	}
 
 	public static class Random {
