@@ -83,9 +83,7 @@ public class Audio : MonoBehaviour {
 
 		// Range(0,10) gives 0 to 9, so values 6 to 9 (40%) play poison and 0 to 5 (60%) play
 		// bomba2.
-		int a = Random.Range ( 0, 10 );
-
-		if ( a > 5 )
+		if ( Random.Range ( 0, 10 ) > 5 )
 			poison.Play ();
 		else
 			bomba2.Play ();
@@ -102,8 +100,7 @@ public class Audio : MonoBehaviour {
 			Coin01.Stop ();
 
 		// Integer Range(7,15) gives 7 to 14, so pitch is 0.7 to 1.4 in steps of 0.1.
-		float x = Random.Range ( 7,15) / 10f;
-		Coin01.pitch = x;
+		Coin01.pitch = Random.Range ( 7,15) / 10f;
 
 		Coin01.Play ();
 

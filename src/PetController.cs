@@ -182,8 +182,7 @@ public class PetController : MonoBehaviour {
 
 	IEnumerator Idle2() {
 		// Waits 10 to 19 whole seconds, since the int Range excludes its upper bound.
-		int rand = Random.Range(10, 20);
-		yield return new WaitForSeconds(rand);
+		yield return new WaitForSeconds(Random.Range(10, 20));
 		if(anim != null) {
 			if(bAddForce && !anim.GetBool("bRunL") && !anim.GetBool("bRunR")) {
 				anim.SetTrigger("tIdle2");
