@@ -61,7 +61,7 @@ public class PetController : MonoBehaviour {
 				rigidbody2D.velocity = LastVelocity;
 				LastVelocity = Vector3.zero;
 			}
-			petMesh.localScale = new Vector3(1, 1, 1);
+			petMesh.localScale = Vector3.one;
 			float rotX = 0f, rotY = 0f;
 			Vector2 v = rigidbody2D.velocity;
 
